@@ -187,9 +187,7 @@ public class Enemy : Token  {
     {
         isFried = true;
 		Debug.Log("FLY AWAY=============================" + enemyType);
-        // This condition is true for every type, because no value equals all three bosses, so the
-        // else branch is never reached.
-        if(enemyType != EnemyType.Boss1 || enemyType != EnemyType.Boss2 || enemyType != EnemyType.Boss3){
+        if(enemyType != EnemyType.Boss1 && enemyType != EnemyType.Boss2 && enemyType != EnemyType.Boss3){
 			GetComponent<Animator>().SetBool("endAttack", true);
             if(enemyType == EnemyType.Type1)
             {

@@ -1,0 +1,6 @@
+using System;
+
+// SendMessage から呼ばれるメソッドの印
+[AttributeUsage (AttributeTargets.Method)]
+public class CalledFromSendMessageAttribute : Attribute {
+}
