@@ -36,7 +36,11 @@ public static class Program {
 		case "click":
 			var button = GameObject.Find (arg)?.GetComponent<Button> ();
 			if (button == null) Console.WriteLine ("no button at " + arg);
-			else button.onClick.Invoke ();
+			else {
+				// 押したフレームが進んでから画面に出る
+				button.onClick.Invoke ();
+				Engine.Advance (Engine.FrameLength);
+			}
 			break;
 		case "look":
 			Look ();

@@ -45,7 +45,7 @@ public class ScreenTests : SceneTest {
 		Assert.Contains (At<AudioSource> ("Canvas/Pause").clip, At<AudioSource> ("Canvas/Pause").played);
 
 		Program.Run ("click PauseCanvas/Continue");
-		Frames (60);
+		Frames (59);
 		Assert.Equal (x - Const.Const.CHARA_SPEED_1[0], note.position.x, 2);
 		Assert.False (At<Canvas> ("PauseCanvas").enabled);
 	}
