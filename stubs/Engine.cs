@@ -20,6 +20,8 @@ namespace UnityEngine {
 			return aNull || bNull ? aNull && bNull : ReferenceEquals (a, b);
 		}
 		public static bool operator != (Object a, Object b) { return !(a == b); }
+		public override bool Equals (object other) { return base.Equals (other); }
+		public override int GetHashCode () { return base.GetHashCode (); }
 
 		public static T Instantiate<T> (T original) where T : Object {
 			return original is GameObject g ? (T)(Object)g.Clone () : (T)original.MemberwiseClone ();
