@@ -22,16 +22,17 @@ public static class Program {
 		string arg = words.Length > 1 ? words[1].Trim () : "";
 		switch (words[0]) {
 		case "wait":
-			Engine.Advance (float.Parse (arg, CultureInfo.InvariantCulture));
+			if (float.TryParse (arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Advance (seconds);
+			else Console.WriteLine ("wait SECONDS");
 			break;
 		case "flick":
 			var middle = new Vector2 (Screen.width / 2, Screen.height / 2);
-			var move = arg switch {
+			Vector2? move = arg switch {
 				"Up" => new Vector2 (0, 100), "Down" => new Vector2 (0, -100),
-				"Left" => new Vector2 (-100, 0), "Right" => new Vector2 (100, 0),
-				_ => throw new ArgumentException ("flick Up, Down, Left or Right")
+				"Left" => new Vector2 (-100, 0), "Right" => new Vector2 (100, 0), _ => null
 			};
-			TouchManager.Instance.Touch (middle, middle + move);
+			if (move == null) Console.WriteLine ("flick Up, Down, Left or Right");
+			else TouchManager.Instance.Touch (middle, middle + move.Value);
 			break;
 		case "click":
 			var button = GameObject.Find (arg)?.GetComponent<Button> ();
