@@ -34,7 +34,12 @@ namespace UnityEngine {
 		public float orthographicSize = 5;
 		public float aspect => (float)Screen.width / Screen.height;
 
-		public static Camera main => Engine.objects.Where (g => g.activeInHierarchy).Select (g => g.GetComponent<Camera> ()).FirstOrDefault (c => c != null);
+		// 最後に有効になったカメラ
+		public static Camera main { get; private set; }
+
+		void OnEnable () {
+			main = this;
+		}
 
 		public Vector3 ScreenToWorldPoint (Vector3 position) {
 			return new Vector3 (transform.position.x + (position.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect,

@@ -7,10 +7,6 @@ using Xunit;
 // 例のプログラムが作るゲームシーンで：HUD、ザコ、ボス、ゲームオーバー、次のステージ
 public class GameTests : SceneTest {
 
-	static T At<T> (string path) {
-		return GameObject.Find (path).GetComponent<T> ();
-	}
-
 	[Fact]
 	public void HudShowsNamesScoreAndGaugesRedAtAQuarter () {
 		Load ("Game");
@@ -128,11 +124,10 @@ public class GameTests : SceneTest {
 		GameManager.stage = 3;
 		Load ("Game");
 		Program.Run ("click ClearCanvas/Next");
-		Frames (2);
+		Frames (1);
 
 		Assert.Equal (1, GameManager.stage);
 		Assert.Equal (2, GameManager.loopStageCount);
-		Assert.Equal (-Const.Const.CHARA_SPEED_2[0], AllNotes ()[0].GetComponent<Rigidbody2D> ().velocity.x, 3);
-		Assert.Equal (-Const.Const.CHARA_SPEED_2[0], Manager.enemy.GetComponent<Rigidbody2D> ().velocity.x, 3);
+		AssertSpeed (Const.Const.CHARA_SPEED_2[0]);
 	}
 }

@@ -36,12 +36,22 @@ public abstract class SceneTest {
 		Frames (1);
 	}
 
-	protected static GameManager Manager => GameObject.Find ("/GameManager").GetComponent<GameManager> ();
-	protected static Player Gota => GameObject.Find ("/gotaLing/gota").GetComponent<Player> ();
+	protected static T At<T> (string path) {
+		return GameObject.Find (path).GetComponent<T> ();
+	}
+
+	protected static GameManager Manager => At<GameManager> ("/GameManager");
+	protected static Player Gota => At<Player> ("/gotaLing/gota");
 
 	protected static List<Notes> AllNotes () {
 		Transform parent = GameObject.Find ("/Notes").transform;
 		return Enumerable.Range (0, parent.childCount).Select (i => parent.GetChild (i).GetComponent<Notes> ()).ToList ();
+	}
+
+	// 音符と敵がこの速さで左へ進む
+	protected static void AssertSpeed (float speed) {
+		Assert.Equal (-speed, AllNotes ()[0].GetComponent<Rigidbody2D> ().velocity.x, 3);
+		Assert.Equal (-speed, Manager.enemy.GetComponent<Rigidbody2D> ().velocity.x, 3);
 	}
 
 	// 輪に来た音符をその向きにはじきながら（swipe のとき）until まで進める

@@ -8,10 +8,6 @@ public class ScreenTests : SceneTest {
 
 	static bool AtTitle => GameObject.Find ("/Canvas/Level1") != null;
 
-	static T At<T> (string path) {
-		return GameObject.Find (path).GetComponent<T> ();
-	}
-
 	static void GameOver () {
 		Gota.playerHP = 1;
 		Play (() => GameManager.isGameOver, false);
@@ -24,13 +20,12 @@ public class ScreenTests : SceneTest {
 		GameManager.stage = 2;
 		Load ("Title");
 		Program.Run ("click Canvas/Level2");
-		Frames (2);
+		Frames (1);
 
 		Assert.Equal (2, TransitionButton.selectLevel);
 		Assert.Equal (1, GameManager.stage);
 		Assert.Equal (0, ScoreManager.myScore.score);
-		Assert.Equal (-Const.Const.CHARA_SPEED_1[0] * 2, AllNotes ()[0].GetComponent<Rigidbody2D> ().velocity.x, 3);
-		Assert.Equal (-Const.Const.CHARA_SPEED_1[0] * 2, Manager.enemy.GetComponent<Rigidbody2D> ().velocity.x, 3);
+		AssertSpeed (Const.Const.CHARA_SPEED_1[0] * 2);
 	}
 
 	[Fact]
