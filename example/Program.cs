@@ -73,11 +73,12 @@ public static class Program {
 			var image = g.GetComponent<Image> ();
 			var text = g.GetComponent<Text> ();
 			var gauge = g.GetComponent<RectTransform> ();
+			bool isButton = g.GetComponent<Button> () != null;
 			string sprite = renderer != null && renderer.enabled ? renderer.sprite?.name : image?.sprite?.name;
-			if (sprite == null && text == null && g.GetComponent<Button> () == null) continue;
+			if (sprite == null && text == null && !isButton) continue;
 			Console.WriteLine (PathOf (g) + " " + g.transform.position + $" rot {g.transform.rotation.eulerAngles.z:0}"
 				+ (sprite != null ? " sprite " + sprite : "") + (text != null ? $" text \"{text.text}\"" : "")
-				+ (gauge != null ? $" width {gauge.sizeDelta.x:0.#}" : "") + (g.GetComponent<Button> () != null ? " [button]" : ""));
+				+ (gauge != null ? $" width {gauge.sizeDelta.x:0.#}" : "") + (isButton ? " [button]" : ""));
 		}
 		Console.WriteLine ("canvases on: " + string.Join (", ", Engine.Objects.Select (g => g.GetComponent<Canvas> ())
 			.Where (c => c != null && c.enabled && c.gameObject.activeInHierarchy).Select (c => c.name)));
