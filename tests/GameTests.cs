@@ -78,13 +78,16 @@ public class GameTests : SceneTest {
 		GameManager.stage = 3;
 		Load ("Game");
 		var types = new List<Enemy.EnemyType> ();
+		Enemy boss3 = null;
 		Play (() => {
 			if (!types.Contains (Manager.enemy.enemyType)) types.Add (Manager.enemy.enemyType);
+			if (Manager.enemy.enemyType == Enemy.EnemyType.Boss3) boss3 = Manager.enemy;
 			return GameManager.isStageClear;
 		});
 
 		Assert.Equal (new[] { Enemy.EnemyType.Boss3, Enemy.EnemyType.Boss3_2 }, types.Where (t => t >= Enemy.EnemyType.Boss1));
 		Assert.True (Manager.enemy.enemyHP <= 0);
+		Assert.False (boss3.GetComponent<Animator> ().enabled);
 		Assert.True (GameObject.Find ("/gotaLing").GetComponent<Animator> ().GetBool ("isBoss"));
 		Assert.True (At<Canvas> ("ClearCanvas").enabled);
 		Assert.Equal (ScoreManager.myScore.score, PlayerPrefs.GetInt ("tempScore"));
