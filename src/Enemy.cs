@@ -520,11 +520,12 @@ public class Enemy : Token  {
             return;
         }
 
-        currentNotes = n;
-        // A swipe just after a phase-end note resets the per-phase count of good hits.
-        if(notesList.IndexOf(n) - 1 >= 0 && notesList[notesList.IndexOf(n) - 1].pipeIndex >= 0){
+        // A swipe just after a phase-end note resets the per-phase count of good hits. That note
+        // has left notesList, so the last judged one is asked, even if it is already destroyed.
+        if(currentNotes is not null && currentNotes.pipeIndex >= 0){
             okJudgementCount = 0;
         }
+        currentNotes = n;
 
         bool ismk = true;
         // Only the final queued note or a phase-end note asks the delegate to animate.

@@ -56,6 +56,7 @@ public class RulesTests : SceneTest {
 		SwipeAt (enemy, notes[1], -0.4f);
 		SwipeAt (enemy, notes[2], 0.6f);
 		SwipeAt (enemy, notes[3], 0.9f);
+		Assert.Equal (3, enemy.okJudgementCount);
 		SwipeAt (enemy, notes[4], 0, false);
 		notes[5].transform.position = new Vector3 (ring.transform.position.x - 1.5f, -2);
 		Frames (1);
@@ -64,7 +65,6 @@ public class RulesTests : SceneTest {
 			(Notes.Judgement.Perfect, false), (Notes.Judgement.Great, false), (Notes.Judgement.Good, false),
 			(Notes.Judgement.Bad, true), (Notes.Judgement.Miss, false), (Notes.Judgement.Miss, false)
 		}, judged);
-		Assert.Equal (3, enemy.okJudgementCount);
 		Assert.Equal (3 * Const.Const.GOTA_POWER, GameManager.GotaAttackDamage);
 		Assert.Equal (notes[3].badTexture, notes[3].GetComponent<SpriteRenderer> ().sprite);
 	}
@@ -83,7 +83,6 @@ public class RulesTests : SceneTest {
 
 		for (int i = 0; i < 4; i++) SwipeAt (enemy, notes[i], 0, i != 1);
 		Assert.Equal (0.75f, enemy.successRate);
-		enemy.okJudgementCount = 0;
 		for (int i = 4; i < 8; i++) SwipeAt (enemy, notes[i], 0);
 		Assert.Equal (1f, enemy.successRate);
 		Assert.Equal (new[] { false, false, false, true, false, false, false, true }, judged.Select (j => j.isAnimate));
