@@ -346,7 +346,7 @@ public class Enemy : Token  {
             AddNotesFromString(bossNotesAssets[1] + "|");
             bossNotesAssets.RemoveRange(0, 2);
 
-            GetComponent<SpriteRenderer>().sprite = boss1Img;
+            GetComponent<SpriteRenderer>().sprite = boss2Img;
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Boss/Kanhu"));
             setEnemyHPMAX(Const.Const.STAGE_NO_2_BOSS_HP);
             enemyName = "ボス";
@@ -366,7 +366,7 @@ public class Enemy : Token  {
             bossNotesAssets.RemoveRange(0, 2);
 
 
-            GetComponent<SpriteRenderer>().sprite = boss1Img;
+            GetComponent<SpriteRenderer>().sprite = boss3Img;
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Boss/Yokoduna"));
             setEnemyHPMAX(Const.Const.STAGE_NO_3_BOSS_HP);
             enemyName = "ボス";
@@ -381,7 +381,7 @@ public class Enemy : Token  {
             // contains one itself.
             AddNotesFromString(Const.Const.STAGE_NO_4_BOSS);
 
-            GetComponent<SpriteRenderer>().sprite = boss1Img;
+            GetComponent<SpriteRenderer>().sprite = boss3Img;
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Boss/Yokoduna"));
             setEnemyHPMAX(Const.Const.STAGE_NO_3_BOSS_HP);
 
