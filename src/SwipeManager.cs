@@ -29,6 +29,8 @@ public class SwipeManager : MonoBehaviour
     {
         // タッチイベントを解除
         TouchManager.Instance.FlickStart -= new EventHandler<FlickEventArgs>(OnFlickStart);
+        // 止まったコルーチンの代わりにフラグを戻す
+        isflicking = false;
     }
 
     private void OnFlickStart(object sender,FlickEventArgs e)
