@@ -155,7 +155,7 @@ public class Enemy : Token  {
                     }
                     n.Judge(Notes.Judgement.Miss);
                     notesList.Remove(n);
-                    // Called without a null check here, unlike in SwipeHandrer, so a handler must
+                    // Called without a null check here, unlike in SwipeHandler, so a handler must
                     // be registered before notes can scroll past.
                     DelegateProcedure(Notes.Judgement.Miss, smk);
                 }
@@ -497,7 +497,7 @@ public class Enemy : Token  {
     }
    
     // スワイプ判定
-    public void SwipeHandrer(string dir){
+    public void SwipeHandler(string dir){
 
         Notes n = getNearestNotes();
 
@@ -650,7 +650,7 @@ public class Enemy : Token  {
     //ボス　投げる時に呼ばれる : Animation/Boss
     void OnThrow(){
         ExecuteEvents.Execute<IGameManagerMessageTarget>
-            (gameManager,null, (reciever, eventData) => reciever.OnBossThrow());
+            (gameManager,null, (receiver, eventData) => receiver.OnBossThrow());
     }
 
     void OnAttackStart(){
@@ -677,20 +677,20 @@ public class Enemy : Token  {
             break;
             default:
             ExecuteEvents.Execute<IGameManagerMessageTarget>
-                (gameManager,null, (reciever, eventData) => reciever.OnEnemyMove());
+                (gameManager,null, (receiver, eventData) => receiver.OnEnemyMove());
             break;
         }
     }
 
     void OnThrowAndRevival(){
         ExecuteEvents.Execute<IGameManagerMessageTarget>
-            (gameManager,null, (reciever, eventData) => reciever.OnBossThrowAndRevival());
+            (gameManager,null, (receiver, eventData) => receiver.OnBossThrowAndRevival());
     }
 
     void OnPlayKumite(){
         if(isBoss){
             ExecuteEvents.Execute<IGameManagerMessageTarget>
-                (gameManager,null, (reciever, eventData) => reciever.OnBossPlayKumite());
+                (gameManager,null, (receiver, eventData) => receiver.OnBossPlayKumite());
         }
     }
     void OnThrowStart(){

@@ -115,7 +115,7 @@ public class GameManager : MonoBehaviour, IGameManagerMessageTarget {
 		if (Time.timeScale == 0 || isGameOver || isStageClear || enemy == null) {
 			return;
 		}
-		enemy.SwipeHandrer (dir);
+		enemy.SwipeHandler (dir);
 	}
 
 	// 判定ごとに呼ばれる。isAnimate のときは一列（ボスは一回の組手）が終わった

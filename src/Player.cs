@@ -51,8 +51,8 @@ public class Player : Token {
 	private void OnThrowEnd(){
 		// The throw-end message is sent to the gameManager object, which must have a component
 		// that implements IGameManagerMessageTarget.
-		ExecuteEvents.Execute<IGameManagerMessageTarget>(gameManager, null, (reciever, eventData) => {
-			reciever.OnThrowEnd();
+		ExecuteEvents.Execute<IGameManagerMessageTarget>(gameManager, null, (receiver, eventData) => {
+			receiver.OnThrowEnd();
 		});
 	}
 }

@@ -31,7 +31,7 @@ public class RulesTests : SceneTest {
 
 	void SwipeAt (Enemy enemy, Notes n, float offset, bool right = true) {
 		n.transform.position = new Vector3 (ring.transform.position.x + offset, n.transform.position.y);
-		enemy.SwipeHandrer (right ? n.getStringDirection () : n.rotationStr.First (d => d != n.getStringDirection ()));
+		enemy.SwipeHandler (right ? n.getStringDirection () : n.rotationStr.First (d => d != n.getStringDirection ()));
 	}
 
 	[Fact]
