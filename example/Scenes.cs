@@ -112,10 +112,10 @@ public static class Scenes {
 
 	static void Game () {
 		Camera ();
-		var ling = Obj ("gotaLing", null, -5, -2);
-		Renderer (ling, "ling");
-		ling.AddComponent<Animator> ();
-		var gota = Obj ("gota", ling, -5.5f, -2);
+		var ring = Obj ("gotaLing", null, -5, -2);
+		Renderer (ring, "ring");
+		ring.AddComponent<Animator> ();
+		var gota = Obj ("gota", ring, -5.5f, -2);
 		Renderer (gota, "gota");
 		var throws = new RuntimeAnimatorController ();
 		foreach (var name in new[] { "Oosoto", "Tomoe", "Seoi", "Uchimata" }) throws.Clip (name, 1, "OnThrowEnd");

@@ -18,10 +18,10 @@ public class Enemy : Token  {
     public int ENEMY_HP_MAX = 10;
 
 	private int total_notes;
-    public GameObject Ling;
+    public GameObject ring;
     public bool isAppeared; // 忍者が出ているかフラグ
 	private bool isAnimated;
-    public bool isFried;
+    public bool isThrown;
     public static ProcedureDelegate DelegateProcedure;
     public Sprite boss1Img;
     public Sprite boss2Img;
@@ -121,7 +121,7 @@ public class Enemy : Token  {
 
         // Once thrown, an enemy is only checked against the screen edges; notes are no longer
         // judged and it is not removed at the left edge.
-        if(isFried  && GetComponent<Rigidbody2D>().isKinematic){
+        if(isThrown  && GetComponent<Rigidbody2D>().isKinematic){
             if(
                 GameManager.getScreenBottomRight().x < transform.position.x || 
                 GameManager.getScreenTopLeft().x > transform.position.x || 
@@ -142,10 +142,10 @@ public class Enemy : Token  {
         for(int i = notesList.Count - 1; i >= 0; i--){
             var n = notesList[i];
             if(n != null){
-                // A note more than MISS_MAX_RANGE half-widths of Ling to the left of Ling has
+                // A note more than MISS_MAX_RANGE ring half-widths left of the ring has
                 // passed the marker and counts as an automatic Miss.
-                if(n.transform.position.x - Ling.transform.position.x < 
-                    -(Ling.GetComponent<SpriteRenderer>().bounds.size.x / 2) * GameManager.MISS_MAX_RANGE)
+                if(n.transform.position.x - ring.transform.position.x < 
+                    -(ring.GetComponent<SpriteRenderer>().bounds.size.x / 2) * GameManager.MISS_MAX_RANGE)
                 {
                     currentNotes = n;
                     var smk = false;
@@ -185,7 +185,7 @@ public class Enemy : Token  {
 
     public void flyAway()
     {
-        isFried = true;
+        isThrown = true;
 		Debug.Log("FLY AWAY=============================" + enemyType);
         if(enemyType != EnemyType.Boss1 && enemyType != EnemyType.Boss2 && enemyType != EnemyType.Boss3){
 			GetComponent<Animator>().SetBool("endAttack", true);
@@ -214,10 +214,10 @@ public class Enemy : Token  {
 
     public void DropThrow()
     {
-        if(!isFried){
+        if(!isThrown){
             SetVelocityXY(10.0f,10.0f);
             GetComponent<BoxCollider2D>().enabled = true;
-            isFried = true;
+            isThrown = true;
             if(enemyType == EnemyType.Type1)
             {
                 GetComponent<AudioSource>().PlayOneShot(damageSEList[0]);
@@ -398,7 +398,7 @@ public class Enemy : Token  {
         {
             // Moves the minions right by one note width per extra note. For example, 4 notes shift
             // it 3 widths.
-            lingPosition.x += (notesList.Count - 1) * Ling.GetComponent<SpriteRenderer>().bounds.size.x;
+            lingPosition.x += (notesList.Count - 1) * ring.GetComponent<SpriteRenderer>().bounds.size.x;
         }
         lingPosition.y += onj_y;
         anim.transform.position = lingPosition; // 定位置をセット
@@ -449,11 +449,11 @@ public class Enemy : Token  {
                 {
                     if(dir == strDirs[i])
                     {
-                        Notes notes = Notes.AddNotes(x, Ling.transform.position.y);
+                        Notes notes = Notes.AddNotes(x, ring.transform.position.y);
                         notes.GetComponent<SpriteRenderer>().sortingOrder = 1;
-                        // Each arrow or space moves x forward by one Ling width. Characters other
+                        // Each arrow or space moves x forward by one ring width. Characters other
                         // than arrows, space and '|' are skipped without using space.
-                        x += Ling.GetComponent<SpriteRenderer>().bounds.size.x;
+                        x += ring.GetComponent<SpriteRenderer>().bounds.size.x;
                         notes.setDirection((Notes.Rotation)i);
                         notesList.Add(notes);
                         int last = totalBossNotes.Count - 1 < 0 ? 0 : totalBossNotes.Count - 1;
@@ -462,7 +462,7 @@ public class Enemy : Token  {
                 }
                 if( dir == " " )
                 {
-                    x += Ling.GetComponent<SpriteRenderer>().bounds.size.x;
+                    x += ring.GetComponent<SpriteRenderer>().bounds.size.x;
                 }
                 else if ( dir == "|" )
                 {
@@ -503,10 +503,10 @@ public class Enemy : Token  {
 
         // 打った時に敵notes.Ｌｉｓｔから消えていた場合
         if(n == null){
-            // Falls back to the first queued note that is already left of Ling when none is within
+            // Falls back to the first queued note already left of the ring when none is within
             // range.
             foreach (var notes in notesList) {
-                if(notes.transform.position.x < Ling.transform.position.x){
+                if(notes.transform.position.x < ring.transform.position.x){
                     n = notes;
                     notesList.Remove(n);
                     break;
@@ -550,8 +550,8 @@ public class Enemy : Token  {
 			notesList.Remove(n);
 			// Bands run widest first: beyond GOOD is Bad, then Good, then Great, and the innermost
 			// band is Perfect.
-			if( Mathf.Abs( n.transform.position.x - Ling.transform.position.x ) >
-                (Ling.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.GOOD_MAX_RANGE) )
+			if( Mathf.Abs( n.transform.position.x - ring.transform.position.x ) >
+                (ring.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.GOOD_MAX_RANGE) )
             {
 				n.Judge(Notes.Judgement.Bad);
 				n.Animation (NotesAnim.Bad);
@@ -560,8 +560,8 @@ public class Enemy : Token  {
                     DelegateProcedure(Notes.Judgement.Bad, ismk);
                 }
 			}
-            else if( Mathf.Abs( n.transform.position.x - Ling.transform.position.x ) >
-                (Ling.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.GREAT_MAX_RANGE) )
+            else if( Mathf.Abs( n.transform.position.x - ring.transform.position.x ) >
+                (ring.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.GREAT_MAX_RANGE) )
             {
                 // Every non-Bad hit adds to the shared damage, which onAttackDamage later
                 // subtracts from enemyHP.
@@ -574,8 +574,8 @@ public class Enemy : Token  {
                     DelegateProcedure(Notes.Judgement.Good, ismk);
                 }
             }
-            else if( Mathf.Abs( n.transform.position.x - Ling.transform.position.x ) >
-                (Ling.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.PERFECT_MAX_RANGE) )
+            else if( Mathf.Abs( n.transform.position.x - ring.transform.position.x ) >
+                (ring.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.PERFECT_MAX_RANGE) )
             {
                 GameManager.GotaAttackDamage += Const.Const.GOTA_POWER;
                 n.Judge(Notes.Judgement.Great);
@@ -604,7 +604,7 @@ public class Enemy : Token  {
     public float getEnemyNotesLength(){
         // Uses the note count stored by the last AddNotesFromString call, not the notes still in
         // the queue.
-        return total_notes * Ling.GetComponent<SpriteRenderer>().bounds.size.x;
+        return total_notes * ring.GetComponent<SpriteRenderer>().bounds.size.x;
     }
 
     // 現在ノーツ数
@@ -725,15 +725,15 @@ public class Enemy : Token  {
 		Notes nearNotes = notesList [0];
 		foreach (var notes in notesList) {
 			// Compares squared distances, which gives the same order as absolute distance.
-			float nowS = Mathf.Pow (nearNotes.transform.position.x - Ling.transform.position.x, 2.0f);
-			float toS = Mathf.Pow (notes.transform.position.x - Ling.transform.position.x, 2.0f);
+			float nowS = Mathf.Pow (nearNotes.transform.position.x - ring.transform.position.x, 2.0f);
+			float toS = Mathf.Pow (notes.transform.position.x - ring.transform.position.x, 2.0f);
 			if (toS < nowS) {
 				nearNotes = notes;
 			}
 		}
-        // Only the right side is checked. A note far to the right of Ling counts as not in reach.
-        if(nearNotes.transform.position.x - Ling.transform.position.x >
-                (Ling.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.MISS_MAX_RANGE)){
+        // Only the right side is checked. A note far to the right of the ring counts as not in reach.
+        if(nearNotes.transform.position.x - ring.transform.position.x >
+                (ring.GetComponent<SpriteRenderer>().bounds.size.x / 2 * GameManager.MISS_MAX_RANGE)){
             nearNotes = null;
         }
         return nearNotes;

@@ -31,7 +31,7 @@ public class GameManager : MonoBehaviour, IGameManagerMessageTarget {
 	// 今戦っている敵
 	public Enemy enemy;
 
-	private GameObject ling;
+	private GameObject ring;
 	private Player player;
 	private GameGUIManager gui;
 	private GameObject clearCanvas;
@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour, IGameManagerMessageTarget {
 	private bool isKumite;
 
 	void Start () {
-		ling = GameObject.Find ("/gotaLing");
+		ring = GameObject.Find ("/gotaLing");
 		player = GameObject.Find ("/gotaLing/gota").GetComponent<Player> ();
 		gui = GameObject.Find ("/Canvas").GetComponent<GameGUIManager> ();
 		clearCanvas = GameObject.Find ("/ClearCanvas");
@@ -59,11 +59,11 @@ public class GameManager : MonoBehaviour, IGameManagerMessageTarget {
 		gui.SendMessage ("updateData", new PlayDatas (player.PLAYER_HP_MAX, enemy.ENEMY_HP_MAX, player.playerHP, enemy.enemyHP,
 			player.playerName, enemy.enemyName, ScoreManager.myScore.score));
 
-		if (isGameOver || isStageClear || enemy == null || enemy.isFried) {
+		if (isGameOver || isStageClear || enemy == null || enemy.isThrown) {
 			return;
 		}
 
-		float distance = enemy.transform.position.x - ling.transform.position.x;
+		float distance = enemy.transform.position.x - ring.transform.position.x;
 
 		// 隠れた忍者がリングに近づいたら現れる
 		if (enemy.enemyType == Enemy.EnemyType.Type2 && !enemy.isAppeared && distance < NINJA_APPEAR_DISTANCE) {
@@ -105,8 +105,8 @@ public class GameManager : MonoBehaviour, IGameManagerMessageTarget {
 	// 画面の右端、リングの高さに出す
 	private void addEnemy (Enemy.EnemyType type) {
 		isKumite = false;
-		enemy = Enemy.AddEnemy (getScreenBottomRight ().x, ling.transform.position.y);
-		enemy.Ling = ling;
+		enemy = Enemy.AddEnemy (getScreenBottomRight ().x, ring.transform.position.y);
+		enemy.ring = ring;
 		enemy.gameManager = gameObject;
 		enemy.setEnemyType (type);
 	}
@@ -244,7 +244,7 @@ public class GameManager : MonoBehaviour, IGameManagerMessageTarget {
 
 	public void OnBossPlayKumite () {
 		player.GetComponent<Animator> ().SetTrigger (Player.GotaAnim.Kumite.ToString ());
-		ling.GetComponent<Animator> ().SetBool ("isBoss", true);
+		ring.GetComponent<Animator> ().SetBool ("isBoss", true);
 	}
 
 	public static Vector3 getScreenTopLeft () {

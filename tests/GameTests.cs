@@ -35,7 +35,7 @@ public class GameTests : SceneTest {
 		int count = first.getNotesListCount ();
 		Play (() => !ReferenceEquals (Manager.enemy, first));
 
-		Assert.True (first.isFried);
+		Assert.True (first.isThrown);
 		Assert.Contains (Gota.GetComponent<Animator> ().played, a => new[] { "Oosoto", "Tomoe", "Seoi", "Uchimata" }.Contains (a));
 		Assert.Equal (Const.Const.PLAYER_HP, Gota.playerHP);
 		Assert.Equal (count, ScoreManager.myScore.countPerfect);

@@ -16,12 +16,12 @@ public class RulesTests : SceneTest {
 	Enemy MakeEnemy (Enemy.EnemyType type) {
 		new GameObject ("Main Camera").AddComponent<Camera> ();
 		ring = new GameObject ("gotaLing");
-		ring.AddComponent<SpriteRenderer> ().sprite = new Sprite ("ling");
+		ring.AddComponent<SpriteRenderer> ().sprite = new Sprite ("ring");
 		ring.transform.position = new Vector3 (-5, -2);
 		new GameObject ("Notes");
 		new GameObject ("Enemies");
 		Enemy enemy = Enemy.AddEnemy (20, -2);
-		enemy.Ling = ring;
+		enemy.ring = ring;
 		enemy.setEnemyType (type);
 		Enemy.DelegateProcedure = (judge, isAnimate) => judged.Add ((judge, isAnimate));
 		Time.timeScale = 0;
