@@ -148,16 +148,16 @@ public class Enemy : Token  {
                     -(ring.GetComponent<SpriteRenderer>().bounds.size.x / 2) * GameManager.MISS_MAX_RANGE)
                 {
                     currentNotes = n;
-                    var smk = false;
+                    var isAnimate = false;
                     // The flag is true at the end of a phase or on the last note in the queue.
                     if(currentNotes.pipeIndex >= 0 || currentNotes == notesList[notesList.Count - 1]){
-                        smk = true;
+                        isAnimate = true;
                     }
                     n.Judge(Notes.Judgement.Miss);
                     notesList.Remove(n);
                     // Called without a null check here, unlike in SwipeHandler, so a handler must
                     // be registered before notes can scroll past.
-                    DelegateProcedure(Notes.Judgement.Miss, smk);
+                    DelegateProcedure(Notes.Judgement.Miss, isAnimate);
                 }
             }
         }
@@ -273,7 +273,7 @@ public class Enemy : Token  {
 
     public void setEnemyType(EnemyType type){
 
-        float onj_y = 0;
+        float obj_y = 0;
         Animator anim = GetComponent<Animator>();
         if(type == EnemyType.Type1)
         {
@@ -283,7 +283,7 @@ public class Enemy : Token  {
                 AddNotesFromCharaLoops(Const.Const.CHARA1_LOOP2);
             }
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Zako/BattleZako1"));
-			onj_y = 0.65f;
+			obj_y = 0.65f;
             power = Const.Const.ZAKO_POWER;
         }
         if(type == EnemyType.Type2)
@@ -294,7 +294,7 @@ public class Enemy : Token  {
                 AddNotesFromCharaLoops(Const.Const.CHARA2_LOOP2);
             }
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Zako/BattleNinzyaZako1"));
-            onj_y = -0.25f;
+            obj_y = -0.25f;
             power = Const.Const.NINZYA_POWER;
             showNotes (false);
         }
@@ -306,7 +306,7 @@ public class Enemy : Token  {
                 AddNotesFromCharaLoops(Const.Const.CHARA3_LOOP2);
             }
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Zako/BattleSZako1"));
-			onj_y = 1.05f;
+			obj_y = 1.05f;
             power = Const.Const.SZAKO_POWER;
         }
         if (type == EnemyType.Boss1) {
@@ -331,7 +331,7 @@ public class Enemy : Token  {
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Boss/Kuma"));
 
             enemyName = "ボス";
-            onj_y = 2.0f;
+            obj_y = 2.0f;
             power = Const.Const.BOSS_NO_1_POWER;
 
         }
@@ -350,7 +350,7 @@ public class Enemy : Token  {
             anim.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>("Animations/Animator Controllers/Boss/Kanhu"));
             setEnemyHPMAX(Const.Const.STAGE_NO_2_BOSS_HP);
             enemyName = "ボス";
-            onj_y = 0.825f;
+            obj_y = 0.825f;
             power = Const.Const.BOSS_NO_2_POWER;
 
         }
@@ -371,7 +371,7 @@ public class Enemy : Token  {
             setEnemyHPMAX(Const.Const.STAGE_NO_3_BOSS_HP);
             enemyName = "ボス";
 
-            onj_y = 2.0f;
+            obj_y = 2.0f;
             power = Const.Const.BOSS_NO_3_POWER;
             
         }
@@ -386,22 +386,22 @@ public class Enemy : Token  {
             setEnemyHPMAX(Const.Const.STAGE_NO_3_BOSS_HP);
 
             enemyName = "ボス";
-            onj_y = 2.0f;
+            obj_y = 2.0f;
             power = Const.Const.BOSS_NO_3_POWER;
         }
         anim.transform.localScale = new Vector3 (3, 3, 2);
 
-        Vector3 lingPosition = anim.transform.position;
+        Vector3 enemyPosition = anim.transform.position;
 
         // ザコはノーツ数に応じて位置をずらす
         if (type == EnemyType.Type1 || type == EnemyType.Type2 || type == EnemyType.Type3) 
         {
             // Moves the minions right by one note width per extra note. For example, 4 notes shift
             // it 3 widths.
-            lingPosition.x += (notesList.Count - 1) * ring.GetComponent<SpriteRenderer>().bounds.size.x;
+            enemyPosition.x += (notesList.Count - 1) * ring.GetComponent<SpriteRenderer>().bounds.size.x;
         }
-        lingPosition.y += onj_y;
-        anim.transform.position = lingPosition; // 定位置をセット
+        enemyPosition.y += obj_y;
+        anim.transform.position = enemyPosition; // 定位置をセット
 
         Animation (EnemyAnim.Idol);// 定位置ポーズ
         isAppeared = true;
@@ -527,14 +527,14 @@ public class Enemy : Token  {
         }
         currentNotes = n;
 
-        bool ismk = true;
+        bool isAnimate = true;
         // Only the final queued note or a phase-end note asks the delegate to animate.
         if(notesList.Count > 1){
-            ismk = false;
+            isAnimate = false;
         }
 
         if(n.pipeIndex >= 0){
-            ismk = true;
+            isAnimate = true;
         }
 
         if ( dir != n.getStringDirection() )
@@ -544,7 +544,7 @@ public class Enemy : Token  {
 			n.Animation (NotesAnim.Miss);
             if(DelegateProcedure != null)
             {
-                DelegateProcedure(Notes.Judgement.Miss, ismk);
+                DelegateProcedure(Notes.Judgement.Miss, isAnimate);
             }
 		}else {
 			notesList.Remove(n);
@@ -557,7 +557,7 @@ public class Enemy : Token  {
 				n.Animation (NotesAnim.Bad);
                 if(DelegateProcedure != null)
                 {
-                    DelegateProcedure(Notes.Judgement.Bad, ismk);
+                    DelegateProcedure(Notes.Judgement.Bad, isAnimate);
                 }
 			}
             else if( Mathf.Abs( n.transform.position.x - ring.transform.position.x ) >
@@ -571,7 +571,7 @@ public class Enemy : Token  {
 				okJudgementCount += 1;
                 if(DelegateProcedure != null)
                 {
-                    DelegateProcedure(Notes.Judgement.Good, ismk);
+                    DelegateProcedure(Notes.Judgement.Good, isAnimate);
                 }
             }
             else if( Mathf.Abs( n.transform.position.x - ring.transform.position.x ) >
@@ -583,7 +583,7 @@ public class Enemy : Token  {
 				okJudgementCount += 1;
                 if(DelegateProcedure != null)
                 {
-                    DelegateProcedure(Notes.Judgement.Great, ismk);
+                    DelegateProcedure(Notes.Judgement.Great, isAnimate);
                 }
             }
             else
@@ -594,7 +594,7 @@ public class Enemy : Token  {
 				okJudgementCount += 1;
                 if(DelegateProcedure != null)
                 {
-                    DelegateProcedure(Notes.Judgement.Perfect, ismk);
+                    DelegateProcedure(Notes.Judgement.Perfect, isAnimate);
                 }
             }
         }

@@ -7,10 +7,10 @@ public class PauseContinueButton : MonoBehaviour {
 	public delegate void ProcedureDelegate();
 	public static ProcedureDelegate DelegateProcedure = null;
 
-	GameObject Player;
+	GameObject gota;
 
 	void Start () {
-		Player = GameObject.Find ("/gotaLing/gota");
+		gota = GameObject.Find ("/gotaLing/gota");
 		pauseCanvas.GetComponent<Canvas> ().enabled = false;
 	}
 

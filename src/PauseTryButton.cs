@@ -8,12 +8,12 @@ public class PauseTryButton : MonoBehaviour {
 	public static ProcedureDelegate DelegateProcedure = null;
 
 	public GameObject pauseCanvas;
-	GameObject Player;
-	GameObject player;
+	GameObject gota;
+	GameObject gotaLing;
 
 	void Start () {
-		Player = GameObject.Find ("/gotaLing/gota");
-		player = GameObject.Find ("/gotaLing");
+		gota = GameObject.Find ("/gotaLing/gota");
+		gotaLing = GameObject.Find ("/gotaLing");
 	}
 
 	/**
@@ -30,14 +30,14 @@ public class PauseTryButton : MonoBehaviour {
 		// Setting isGameOver makes every note stop and then destroy itself once the game is
 		// running again.
 		GameManager.isGameOver = true;
-		player.GetComponent<Animator> ().SetBool ("isBoss", false);
+		gotaLing.GetComponent<Animator> ().SetBool ("isBoss", false);
 		GameObject.Find ("/gotaLing/gota").GetComponent<SpriteRenderer> ().enabled = false;
-		Player.GetComponent<Player> ().PLAYER_HP_MAX = Const.Const.PLAYER_HP;
-		Player.GetComponent<Player> ().playerHP = Const.Const.PLAYER_HP;
+		gota.GetComponent<Player> ().PLAYER_HP_MAX = Const.Const.PLAYER_HP;
+		gota.GetComponent<Player> ().playerHP = Const.Const.PLAYER_HP;
 
 		// Turning the object off and on resets its Animator to the default state.
-		player.SetActive (false);
-		player.SetActive (true);
+		gotaLing.SetActive (false);
+		gotaLing.SetActive (true);
 		// The delegate runs 0.2 seconds later, once the reset above has taken effect.
 		Invoke ("delayMethod", 0.2f);
 	}

@@ -77,16 +77,16 @@ public class moveScore : MonoBehaviour {
 		// Ranks 1 to 3 go into Canvas2 to Canvas4 in that order. Ranks with no saved score show as
 		// 0.
 		for (int i = 0; i < 3; i++) {
-			ComboScore scoreText = HighScoreManager.getScore (i + 1);
+			ComboScore comboScore = HighScoreManager.getScore (i + 1);
 
-			string s = string.Format ("{0:#,0}", scoreText.score);
+			string s = string.Format ("{0:#,0}", comboScore.score);
 			scoreList [i].text = s;
-			perfectList [i].text = scoreText.countPerfect.ToString ();
-			greatList [i].text = scoreText.countGreat.ToString ();
-			goodList [i].text = scoreText.countGood.ToString ();
-			badList [i].text = scoreText.countBad.ToString ();
-			missList [i].text = scoreText.countMiss.ToString ();
-			maxComboList [i].text = scoreText.maxCombo.ToString ();
+			perfectList [i].text = comboScore.countPerfect.ToString ();
+			greatList [i].text = comboScore.countGreat.ToString ();
+			goodList [i].text = comboScore.countGood.ToString ();
+			badList [i].text = comboScore.countBad.ToString ();
+			missList [i].text = comboScore.countMiss.ToString ();
+			maxComboList [i].text = comboScore.maxCombo.ToString ();
 		}
 	}
 }
