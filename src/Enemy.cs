@@ -20,7 +20,6 @@ public class Enemy : Token  {
 	private int total_notes;
     public GameObject ring;
     public bool isAppeared; // 忍者が出ているかフラグ
-	private bool isAnimated;
     public bool isThrown;
     public static ProcedureDelegate DelegateProcedure;
     public Sprite boss1Img;
@@ -70,7 +69,7 @@ public class Enemy : Token  {
                 // Divides by the notes in the current boss phase when the score was split by '|',
                 // otherwise by the whole note count. A zero divisor gives infinity or NaN rather
                 // than an exception, since this is float division.
-                return (float)okJudgementCount / (float)(totalBossNotes.Count > 1 ? totalBossNotes[currentNotes.pipeIndex] : total_notes);
+                return (float)okJudgementCount / (totalBossNotes.Count > 1 ? totalBossNotes[currentNotes.pipeIndex] : total_notes);
             }
             else{
                 return 0;
@@ -456,8 +455,7 @@ public class Enemy : Token  {
                         x += ring.GetComponent<SpriteRenderer>().bounds.size.x;
                         notes.setDirection((Notes.Rotation)i);
                         notesList.Add(notes);
-                        int last = totalBossNotes.Count - 1 < 0 ? 0 : totalBossNotes.Count - 1;
-                        totalBossNotes[last] += 1;
+                        totalBossNotes[totalBossNotes.Count - 1] += 1;
                     }
                 }
                 if( dir == " " )
@@ -741,8 +739,7 @@ public class Enemy : Token  {
 
     // 生成メソッド
 	public static Enemy AddEnemy(float x, float y){
-		GameObject enemyPref = null;
-		enemyPref = GetPrefab(enemyPref, "Enemy");
+		GameObject enemyPref = GetPrefab(null, "Enemy");
 		Enemy enemy = CreateInstance2<Enemy> (enemyPref, x, y, 0f, 0f);
 		GameObject parent = GameObject.Find("/Enemies");
 		enemy.transform.parent = parent.transform;

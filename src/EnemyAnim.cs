@@ -13,7 +13,7 @@ public static class EnemyAnimExt {
 
 	public static string DisplayName(this EnemyAnim anim){
 		string[] names = new string[]{ "Idol", "Appear", "Throw", "Attack", "Kumite" };
-		return names[((int)anim)];
+		return names[(int)anim];
 	}
 
 }

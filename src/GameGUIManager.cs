@@ -49,9 +49,9 @@ public class GameGUIManager : MonoBehaviour {
     void updateData(PlayDatas data) {
         // name
         Text gotaName = GotaName.GetComponent<Text>();
-        gotaName.text = data.playerName.ToString ();
+        gotaName.text = data.playerName;
         Text enemyName = EnemyName.GetComponent<Text>();
-        enemyName.text = data.enemyName.ToString ();
+        enemyName.text = data.enemyName;
 
         Text scoreNum = ScoreLabel.GetComponent<Text> ();
         scoreNum.text = data.score.ToString ();
@@ -59,10 +59,10 @@ public class GameGUIManager : MonoBehaviour {
         // スケールを変更
         RectTransform GotaHP = GotaHPGauge.GetComponent<RectTransform> ();
         // An HP max of 0 makes float division give NaN or infinity instead of throwing.
-        GotaHP.sizeDelta = new Vector2(GAUGE_MAX_WIDTH * ((float)data.playerHP / (float)data.playerHPMax), GotaHP.sizeDelta.y);
+        GotaHP.sizeDelta = new Vector2(GAUGE_MAX_WIDTH * ((float)data.playerHP / data.playerHPMax), GotaHP.sizeDelta.y);
 
         RectTransform EnemyHP = EnemyHPGauge.GetComponent<RectTransform> ();
-        EnemyHP.sizeDelta = new Vector2(GAUGE_MAX_WIDTH * ((float)data.enemyHP / (float)data.enemyHPMax), EnemyHP.sizeDelta.y);
+        EnemyHP.sizeDelta = new Vector2(GAUGE_MAX_WIDTH * ((float)data.enemyHP / data.enemyHPMax), EnemyHP.sizeDelta.y);
             
         // Integer division: with a max of 10 the gauge turns red at 2 HP or less, not 2.5.
         if(data.playerHP <= data.playerHPMax / 4){

@@ -12,7 +12,7 @@ public class GameOver : MonoBehaviour {
 		giveUpBtn = transform.Find("GiveUp").gameObject;
 		// The clip is picked by stage, so GameManager.stage must be 1 or more and at most the
 		// length of gameOverSE.
-		giveUpBtn.GetComponent<AudioSource>().clip = GetComponent<GameOver>().gameOverSE[GameManager.stage - 1];
+		giveUpBtn.GetComponent<AudioSource>().clip = gameOverSE[GameManager.stage - 1];
 	}
 
 	private void PlaySpotLightSE(){

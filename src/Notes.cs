@@ -20,7 +20,7 @@ public static class NotesAnimExt {
 		string[] names = new string[]{ "Idol", "Bad", "Good", "Great", "Perfect", "Miss" };
 		// The enum value indexes the name table, so a value added to NotesAnim needs a matching
 		// name here.
-		return names[((int)anim)];
+		return names[(int)anim];
 	}
 
 }
@@ -148,7 +148,7 @@ public class Notes : Token {
 	public void Judge(Judgement judgement){
 		// The rotation is reset so the judgement sprite is shown upright whatever the swipe
 		// direction was.
-		transform.rotation = Quaternion.Euler(new Vector3 (0, 0, 0));
+		transform.rotation = Quaternion.identity;
 		if (judgement == Judgement.Bad) {
 			MainSpriteRenderer.sprite = badTexture;
 			// audioClips needs at least five entries, one for each Judgement value from Bad to
@@ -173,8 +173,7 @@ public class Notes : Token {
 		
 
 	public static Notes AddNotes(float x, float y){
-		GameObject prefab = null;
-		prefab = GetPrefab(prefab, "Notes");
+		GameObject prefab = GetPrefab(null, "Notes");
 		Notes token = CreateInstance2<Notes>(prefab, x, y, 0f, 0f);
 
 		//親を設定

@@ -31,7 +31,7 @@ public class PauseTryButton : MonoBehaviour {
 		// running again.
 		GameManager.isGameOver = true;
 		gotaLing.GetComponent<Animator> ().SetBool ("isBoss", false);
-		GameObject.Find ("/gotaLing/gota").GetComponent<SpriteRenderer> ().enabled = false;
+		gota.GetComponent<SpriteRenderer> ().enabled = false;
 		gota.GetComponent<Player> ().PLAYER_HP_MAX = Const.Const.PLAYER_HP;
 		gota.GetComponent<Player> ().playerHP = Const.Const.PLAYER_HP;
 

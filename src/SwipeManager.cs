@@ -21,14 +21,14 @@ public class SwipeManager : MonoBehaviour
     private void OnEnable()
     {
         // タッチイベント登録
-        TouchManager.Instance.FlickStart += new EventHandler<FlickEventArgs>(OnFlickStart);
+        TouchManager.Instance.FlickStart += OnFlickStart;
     }
 
     
     private void OnDisable()
     {
         // タッチイベントを解除
-        TouchManager.Instance.FlickStart -= new EventHandler<FlickEventArgs>(OnFlickStart);
+        TouchManager.Instance.FlickStart -= OnFlickStart;
         // 止まったコルーチンの代わりにフラグを戻す
         isflicking = false;
     }

@@ -33,8 +33,6 @@ public class moveScore : MonoBehaviour {
 	public AudioClip[] evaluateSEList;		//全てスコア追加SEは共用
 	public AudioClip highScore;
 
-	private Vector3 temp;
-
 	// Use this for initialization
 	void Start () {
 		// Slides the board vertically to the camera's y position.
